@@ -59,7 +59,7 @@ namespace LANNOTRA
 		//獲取程序目錄
 		public static string GetAppPath()
 		{
-			string s = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.Substring(8);
+			string s = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
 			return Path.GetDirectoryName(s);
 		}
 

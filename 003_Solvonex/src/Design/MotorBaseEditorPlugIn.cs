@@ -1,0 +1,9 @@
+namespace Solvonex.Design
+{
+	/// <summary>
+	/// The design-time editor page of the MotorBase.
+	/// </summary>
+	public class MotorBaseEditorPlugIn : PlugInStandard
+	{
+	}
+}

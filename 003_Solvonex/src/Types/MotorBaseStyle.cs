@@ -1,0 +1,10 @@
+namespace Solvonex.Types
+{
+	/// <summary>
+	/// The shape of a motor's base.
+	/// </summary>
+	public enum MotorBaseStyle
+	{
+		Feet,
+	}
+}

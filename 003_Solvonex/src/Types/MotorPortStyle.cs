@@ -1,0 +1,10 @@
+namespace Solvonex.Types
+{
+	/// <summary>
+	/// The shading of a motor's ports.
+	/// </summary>
+	public enum MotorPortStyle
+	{
+		Gradient,
+	}
+}
