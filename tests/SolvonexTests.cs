@@ -107,6 +107,7 @@ public class SolvonexTests
         Assert.False(motorBase.ShouldSerialize());
 
         motorBase.Color = Color.Red;
+        motorBase.Color = Color.Red;
         motorBase.Style = MotorBaseStyle.Feet;
         Assert.Equal(1, owner.Repaints);
         Assert.True(color.ShouldSerializeValue(motorBase) && motorBase.ShouldSerialize());
