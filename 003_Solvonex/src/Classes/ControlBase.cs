@@ -75,7 +75,7 @@ namespace Solvonex.Classes
 
 		protected override void Dispose(bool disposing)
 		{
-			if (m_License != null)
+			if (disposing && m_License != null)
 			{
 				m_License.Dispose();
 				m_License = null;

@@ -57,9 +57,9 @@ namespace Solvonex.Instrumentation.Professional
 		/// </summary>
 		~Motor()
 		{
-			// The finalizer calls the public Dispose, so Dispose(bool) can run from the finalizer
-			// thread and must tolerate an animation that is already gone.
-			Dispose();
+			// The finalizer releases only unmanaged resources: the parts may already be finalized
+			// and the control must not be torn down off the UI thread.
+			Dispose(false);
 		}
 		
 		/// <summary>
@@ -76,9 +76,9 @@ namespace Solvonex.Instrumentation.Professional
 		/// If this method is invoked with the disposing parameter set to false, only unmanaged resources will be released.</remarks>
 		protected override void Dispose(bool disposing)
 		{
-			// Setting the field to null after disposing makes a second call skip this block, since
-			// both the finalizer and an explicit Dispose reach here.
-			if (m_Animation != null)
+			// The animation is managed, so only an explicit Dispose releases it; setting the field
+			// to null makes a second call skip this block.
+			if (disposing && m_Animation != null)
 			{
 				m_Animation.Dispose();
 				m_Animation = null;
