@@ -49,18 +49,15 @@ namespace LANNOTRA
 
 		public static string GetVersion()
 		{
-			Assembly asm = Assembly.GetExecutingAssembly();
-			AssemblyName asmName = asm.GetName();
-				// Reports the version of the assembly holding this class, not of the calling
-				// program.
-				return asmName.Version.ToString();
+			// Reports the version of the assembly holding this class, not of the calling
+			// program.
+			return Assembly.GetExecutingAssembly().GetName().Version.ToString();
 		}
 
 		//獲取程序目錄
 		public static string GetAppPath()
 		{
-			string s = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
-			return Path.GetDirectoryName(s);
+			return Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		}
 
 		public static int GetPlatForm()
